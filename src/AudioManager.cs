@@ -144,7 +144,7 @@ public class AudioManager : MonoBehaviour, IMsgReceiver, IMsgSender
     void OnValueChangedBgToogle(bool check)
     {
         // The click is requested before the background flag changes.
-        QMsgDispatcher.SendGlobalMsg(this,"PressButton", SoundType.SceneEffectSound,AudioDef.PressButtonClip);
+        QMsgDispatcher.SendGlobalMsg(this,"PressButton", SoundType.SceneEffectSound,AudioSourceName.Press);
 
         if(check)
         {
@@ -160,7 +160,7 @@ public class AudioManager : MonoBehaviour, IMsgReceiver, IMsgSender
     /// </summary>
     private void OnValueChangedEffectToogle(bool check)
     {
-        QMsgDispatcher.SendGlobalMsg(this, "PressButton", SoundType.SceneEffectSound,AudioDef.PressButtonClip);
+        QMsgDispatcher.SendGlobalMsg(this, "PressButton", SoundType.SceneEffectSound,AudioSourceName.Press);
         if (check)
         {
             TurnOnEffectSound();
@@ -183,7 +183,7 @@ public class AudioManager : MonoBehaviour, IMsgReceiver, IMsgSender
             bgAudioSource.clip = clips[soundName];
             bgAudioSource.Play();
             // The end-game clip plays once; every other background clip loops.
-            if (soundName == AudioDef.EndGameClip)
+            if (soundName == AudioSourceName.EndGameClip)
                 bgAudioSource.loop = false;
             else
                 bgAudioSource.loop= true;

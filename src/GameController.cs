@@ -59,7 +59,7 @@ public class GameController : MonoBehaviour,IMsgReceiver,IMsgSender{
     }
 
     /// <summary>
-    /// paramsObject[0] must be a ButtonName string and paramsObject[1] the button's UIBehaviour;
+    /// paramsObject[0] must be a UIName string and paramsObject[1] the button's UIBehaviour;
     /// unknown names are ignored.
     /// </summary>
     public void ButtonEventRegister(params object[] paramsObject)
@@ -67,47 +67,47 @@ public class GameController : MonoBehaviour,IMsgReceiver,IMsgSender{
 
         switch ((string)paramsObject[0])
         {
-            case ButtonName.StartGameBtn:
+            case UIName.StartGameBtn:
                 UIBehaviour startBtn = (UIBehaviour)paramsObject[1];
                 startBtn.AddButtonEvent(StartGame);
                 break;
-            case ButtonName.RestartBtn:
+            case UIName.RestartBtn:
                 UIBehaviour restartBtn = (UIBehaviour)paramsObject[1];
                 restartBtn.AddButtonEvent(RestartGame);
                 break;
-            case ButtonName.ResurgenceBtn:
+            case UIName.ResurgenceBtn:
                 UIBehaviour resurgenceBtn = (UIBehaviour)paramsObject[1];
                 resurgenceBtn.AddButtonEvent(Resurgence);
                 break;
-            case ButtonName.ShareBtnA:
+            case UIName.ShareBtnA:
                 UIBehaviour shareBtn = (UIBehaviour)paramsObject[1];
                 shareBtn.AddButtonEvent(ShareA);
                 break;
-            case ButtonName.BackBtn:
+            case UIName.BackBtn:
                 UIBehaviour BackBtn = (UIBehaviour)paramsObject[1];
                 BackBtn.AddButtonEvent(Back);
                 break;
-            case ButtonName.RankBtn:
+            case UIName.RankBtn:
                 UIBehaviour rankbtn = (UIBehaviour)paramsObject[1];
                 rankbtn.AddButtonEvent(Rank);
                 break;
-            case ButtonName.UnlockHeroBtn:
+            case UIName.UnlockHeroBtn:
                 UIBehaviour unlockbtn = (UIBehaviour)paramsObject[1];
                 unlockbtn.AddButtonEvent(UnlockHero);
                 break;
-            case ButtonName.SettingBtn:
+            case UIName.SettingBtn:
                 UIBehaviour settingBtn = (UIBehaviour)paramsObject[1];
                 settingBtn.AddButtonEvent(Setting);
                 break;
-            case ButtonName.UnlockPanelMask:
+            case UIName.UnlockPanelMask:
                 UIBehaviour unlockpanelbtn = (UIBehaviour)paramsObject[1];
                 unlockpanelbtn.AddButtonEvent(OnClickBlank);
                 break;
-            case ButtonName.RankPanelMask:
+            case UIName.RankPanelMask:
                 UIBehaviour rankpanelbtn = (UIBehaviour)paramsObject[1];
                 rankpanelbtn.AddButtonEvent(OnClickBlank);
                 break;
-            case ButtonName.SettingPanelMask:
+            case UIName.SettingPanelMask:
                 UIBehaviour settingpanelbtn = (UIBehaviour)paramsObject[1];
                 settingpanelbtn.AddButtonEvent(OnClickBlank);
                 break;

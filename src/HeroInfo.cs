@@ -1,5 +1,10 @@
 using UnityEngine;
 
+public enum PlayerAnimationType
+{
+    Normal
+}
+
 /// <summary>
 /// Data-only component pairing a hero id with its price and animation type.
 /// </summary>

@@ -204,7 +204,7 @@ public class HeroJump : MonoBehaviour
     /// <param name="other"></param>
     public void OnCollisionEnter(Collision other)
     {    
-        // The string must match Tags.GroundTag.
+        // The string must match TagName.GroundTag.
         if (other.collider.gameObject.tag=="Ground")
         {
             isOnGround = true;

@@ -54,6 +54,7 @@ public class HeroManager : ElraVexSingleton<HeroManager>
             // 0..n-1.
             GetHero(i).Init();
         }
+        usingHero = GetHero(ElraVexSingleton<DataManager>.Instance.GetCurrentHeroId());
     }
 
     public void AddHero(int id,Hero hero)

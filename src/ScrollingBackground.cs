@@ -19,6 +19,11 @@ public class ScrollingBackground : MonoBehaviour, IMsgReceiver
     }
     private void FixedUpdate()
     {
+        foreach (var item in bgList)
+        {
+            Material material = item.GetComponent<Renderer>().material;
+            material.mainTextureOffset = new Vector2(material.mainTextureOffset.x + speed * Time.deltaTime, 0);
+        }
     }
     public void OnGameStart(params object[] paramsList)
     {

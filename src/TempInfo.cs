@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum JumpType
+{
+    smallJump,
+    bigJump
+}
+
 /// <summary>
 /// Plain field holder created with new, used only as in-memory per-run state.
 /// </summary>

@@ -73,6 +73,15 @@ public class UIName
     /// </summary>
     public const string BGMSwitch = "BGMSwitch";
     public const string EffectSwich = "EffectSwich";
+
+    /// <summary>
+    /// 解锁英雄界面
+    /// </summary>
+    public const string Using = "Using";
+    public const string Price = "Price";
+    public const string Use = "Use";
+    public const string BuyPanel = "BuyPanel";
+    public const string Tip = "Tip";
   
 
 

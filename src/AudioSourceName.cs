@@ -1,14 +1,14 @@
 using UnityEngine;
 
-public class AudioDef
+public class AudioSourceName
 {
     public const string SmallJumpClip = "SmallJump";
     public const string BigJumpClip = "BigJump";
-    public const string PressButtonClip = "Press";
+    public const string Press = "Press";
     public const string EndGameClip = "GameOver";
-    public const string Bg1 = "FinalBg";
+    public const string FinalBg = "FinalBg";
     /// <summary>
-    /// Bg1 and Bg2 name the same clip, so both play identical music.
+    /// FinalBg and Bg2 name the same clip, so both play identical music.
     /// </summary>
     public const string Bg2 = "FinalBg";
     public const string AddGold = "AddGold";

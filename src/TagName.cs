@@ -4,7 +4,7 @@ using UnityEngine;
 /// Tag names used in comparisons; each value must match a tag defined in the Unity project exactly,
 /// including case, e.g. "Background".
 /// </summary>
-public class Tags
+public class TagName
 {
      public const string Player = "Player";
      public const string MainCamera = "MainCamera";
@@ -15,4 +15,5 @@ public class Tags
      public const string PressTriggerTag = "PressTrigger";
      public const string GameControllerTag = "GameController";
      public const string PlayerSpawnTag = "PlayerSpawn";
+     public const string Destructor = "Destructor";
 }
