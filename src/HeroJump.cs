@@ -72,6 +72,7 @@ public class HeroJump : MonoBehaviour
     {
         isLive = true;
         isOnGround = true;
+        targetPos = Vector2.zero;
         InitStartPosition();
 
     }
@@ -153,7 +154,7 @@ public class HeroJump : MonoBehaviour
     /// </summary>
     public void BezierMove()
     {
-        if(!isOnGround)
+        if(!isOnGround && isLive)
         {
             if (transform.position.x < targetPos.x)
             {
@@ -169,7 +170,8 @@ public class HeroJump : MonoBehaviour
         }
         if(isOnGround)
         {
-            // Before the first hop the target is still zero, so no snap happens.
+            // Before the first hop, after a snap and after a restart the target is zero, so no snap
+            // happens.
             if(targetPos==Vector2.zero)
             {
                 return;
@@ -187,13 +189,15 @@ public class HeroJump : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits one physics step before snapping, so the snap follows the current hop update.
+    /// Waits one physics step before snapping, so the snap follows the current hop update; the target
+    /// is then cleared, so a landing snaps once.
     /// </summary>
     IEnumerator Delay(int num)
     {
         yield return new WaitForFixedUpdate();
         Vector3.MoveTowards(transform.position, new Vector2(num, targetPos.y), 0.02f);
         transform.position= new Vector2(num, targetPos.y);    
+        targetPos = Vector2.zero;
     }
 
 
