@@ -27,7 +27,7 @@ public class Game
         switch (words[0])
         {
             case "click":
-                var target = GameObject.Find(argument);
+                var target = Shown(GameObject.Find("Canvas").transform, argument.Split('/'));
                 if (target == null) return "nothing shown is called " + argument + "\n" + Screen();
                 Click(target);
                 break;
@@ -49,6 +49,19 @@ public class Game
                 return "commands: click NAME, tap left, tap right, wait SECONDS, online, offline, ad\n" + Screen();
         }
         return Screen();
+    }
+
+    /// <summary>The shown object NAME, or PARENT/NAME where several shown objects share a name.</summary>
+    static GameObject Shown(Transform root, string[] path)
+    {
+        foreach (Transform child in root)
+        {
+            if (!child.gameObject.activeSelf) continue;
+            if (child.name == path[path.Length - 1] && (path.Length == 1 || root.name == path[0])) return child.gameObject;
+            var found = Shown(child, path);
+            if (found != null) return found;
+        }
+        return null;
     }
 
     static void Click(GameObject target)

@@ -344,15 +344,13 @@ public class GameTests
     [Fact]
     public void AReviveThatCostsMoreThanTheGoldHeldShowsATip()
     {
-        PlayerPrefs.SetInt("gold", 50);
-        Launch();
-        Do("click StartGameBtn");
+        Do("click UnlockHeroBtn", "click Hero2/Price", "click ConfirmBtn", "click UnlockPanelMask", "click StartGameBtn");
         Hop("right");
         Die();
         string screen = Do("click ResurgenceBtn");
         Assert.StartsWith("screen: End[", screen);
         Assert.Contains("EnEnoughGoldTip", screen);
-        Assert.Equal(50, PlayerPrefs.GetInt("gold"));
+        Assert.Equal(0, PlayerPrefs.GetInt("gold"));
         Assert.DoesNotContain("EnEnoughGoldTip", Do("wait 1.5"));
     }
 
