@@ -32,8 +32,7 @@ public class Game
                 Click(target);
                 break;
             case "ad":
-                Click(GameObject.Find("AdBtn"));
-                break;
+                return Do("click AdBtn");
             case "tap":
                 Engine.Tap(argument == "left" ? UnityEngine.Screen.width * 0.25f : UnityEngine.Screen.width * 0.75f, UnityEngine.Screen.height / 2f);
                 Engine.Step();
@@ -66,7 +65,6 @@ public class Game
 
     static void Click(GameObject target)
     {
-        if (target == null) return;
         var toggle = target.GetComponent<Toggle>();
         if (toggle != null) toggle.isOn = !toggle.isOn;
         else target.GetComponent<Button>()?.onClick.Invoke();
