@@ -60,7 +60,8 @@ public static class Scene
         Ground("FirstGround", true, false, 0, -1.25f);
         var prefabs = new[] { Ground("Ground1", false, true), Ground("Ground2", false, true) };
         var pool = Make("ObjectPool").AddComponent<ObjectPool>();
-        pool.poolInfo = System.Array.ConvertAll(prefabs, p => new PoolInfo { poolName = p.name, prefab = p, poolSize = 15 });
+        // 每个池都比前方的20块大，回收的地面块要等池中其余的先取出才会被移走
+        pool.poolInfo = System.Array.ConvertAll(prefabs, p => new PoolInfo { poolName = p.name, prefab = p, poolSize = 30 });
         Make("GroundSpawnManager").AddComponent<GroundSpawnManager>().groundPrefabs = prefabs;
 
         var player = Make("Player", tag: TagName.Player);

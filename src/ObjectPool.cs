@@ -10,7 +10,7 @@ public class ObjectPool : MonoBehaviour
     public PoolInfo[] poolInfo;
 
     private Dictionary<string, PoolInfo> poolInfoDic = new Dictionary<string, PoolInfo>();
-    private Dictionary<string, Stack<GameObject>> poolDic = new Dictionary<string, Stack<GameObject>>();
+    private Dictionary<string, Queue<GameObject>> poolDic = new Dictionary<string, Queue<GameObject>>();
 
     private void Awake()
     {
@@ -18,7 +18,7 @@ public class ObjectPool : MonoBehaviour
         foreach (var info in poolInfo)
         {
             poolInfoDic.Add(info.poolName, info);
-            poolDic.Add(info.poolName, new Stack<GameObject>());
+            poolDic.Add(info.poolName, new Queue<GameObject>());
             for (int i = 0; i < info.poolSize; i++)
             {
                 ReturnObjectToPool(CreateObject(info));
@@ -34,14 +34,14 @@ public class ObjectPool : MonoBehaviour
     }
 
     /// <summary>
-    /// 从池中取出一个对象；池空时只有不固定大小的池才新建，否则返回null
+    /// 从池中取出等待最久的对象；池空时只有不固定大小的池才新建，否则返回null
     /// </summary>
     public GameObject GetObjectFromPool(string poolName, Vector3 position, Quaternion rotation)
     {
         GameObject go;
         if (poolDic[poolName].Count > 0)
         {
-            go = poolDic[poolName].Pop();
+            go = poolDic[poolName].Dequeue();
         }
         else if (!poolInfoDic[poolName].fixedSize)
         {
@@ -69,7 +69,7 @@ public class ObjectPool : MonoBehaviour
             return;
         }
         poolObject.isPooled = true;
-        poolDic[poolObject.poolName].Push(go);
+        poolDic[poolObject.poolName].Enqueue(go);
         go.SetActive(false);
     }
 }

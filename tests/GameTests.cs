@@ -162,8 +162,9 @@ public class GameTests
         screen = Do("wait 1");
         Assert.Equal("Hero0 at (12.20, 0.00, 0.00)", Value(screen, "player"));
         Assert.Contains("Score=\"2\"", screen);
-        Assert.Contains("Score=\"4\"", Hop("right"));
+        float landed = float.Parse(Regex.Match(Hop("right"), @"Score=""4""[\s\S]* ([\d.]+)\(press\)").Groups[1].Value, CultureInfo.InvariantCulture);
         Assert.Contains("ResurgenceGoldText=\"-200\"", Die());
+        Assert.StartsWith($"Hero0 at ({landed + 10.7f:0.00}, 1.75", Value(Do("click ResurgenceBtn"), "player"));
     }
 
     [Fact]
@@ -334,6 +335,9 @@ public class GameTests
         var grown = new[] { pool.GetObjectFromPool("Growing", Vector3.zero, Quaternion.identity), pool.GetObjectFromPool("Growing", Vector3.zero, Quaternion.identity) };
         Assert.NotSame(grown[0], grown[1]);
         Assert.NotNull(grown[1]);
+        pool.ReturnObjectToPool(grown[1]);
+        pool.ReturnObjectToPool(grown[0]);
+        Assert.Same(grown[1], pool.GetObjectFromPool("Growing", Vector3.zero, Quaternion.identity));
         pool.ReturnObjectToPool(box);
         pool.ReturnObjectToPool(box);
         Assert.False(box.activeSelf);
