@@ -210,8 +210,13 @@ public class GameManager : MonoBehaviour,IMsgReceiver,IMsgSender {
             {
                 xChangedNum = 10.7f;
             }
-            // Needs lastPlayerStandGround set; it is null after ResetTempInfo until the first jump
-            // starts.
+            // lastPlayerStandGround is null after ResetTempInfo until the first jump starts; without
+            // it the player returns to the start.
+            if (tempInfo.lastPlayerStandGround == null)
+            {
+                ResetPos();
+                return;
+            }
             QMsgDispatcher.SendGlobalMsg(this, MessageName.SetPlayerPos, new Vector2(tempInfo.lastPlayerStandGround.transform.localPosition.x + xChangedNum,tempInfo.lastPlayerStandGround.transform.localPosition.y + 3));
 
             // The camera follows only grounds right of world zero; otherwise it returns to the

@@ -9,7 +9,7 @@ public enum JumpType
 /// <summary>
 /// Plain field holder created with new, used only as in-memory per-run state.
 /// </summary>
-public class TempInfo : MonoBehaviour {
+public class TempInfo {
     public int steps;
     public float lastAchievementScore;
     public float currentAchievementScore;
