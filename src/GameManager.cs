@@ -198,6 +198,13 @@ public class GameManager : MonoBehaviour,IMsgReceiver,IMsgSender {
             resurgenceCount++;
 
             isResurgence = true;
+            // lastPlayerStandGround is null after ResetTempInfo until the first jump starts; without
+            // it the player returns to the start, shown there by ResetPos.
+            if (tempInfo.lastPlayerStandGround == null)
+            {
+                ResetPos();
+                return;
+            }
             QMsgDispatcher.SendGlobalMsg(this, MessageName.ShowPlayer, GetComponent<DataManager>().gameInfo);
 
             // Offsets above the last ground depend on the last jump type; if neither type is set
@@ -209,13 +216,6 @@ public class GameManager : MonoBehaviour,IMsgReceiver,IMsgSender {
             }else if (tempInfo.lastJumpType == JumpType.bigJump)
             {
                 xChangedNum = 10.7f;
-            }
-            // lastPlayerStandGround is null after ResetTempInfo until the first jump starts; without
-            // it the player returns to the start.
-            if (tempInfo.lastPlayerStandGround == null)
-            {
-                ResetPos();
-                return;
             }
             QMsgDispatcher.SendGlobalMsg(this, MessageName.SetPlayerPos, new Vector2(tempInfo.lastPlayerStandGround.transform.localPosition.x + xChangedNum,tempInfo.lastPlayerStandGround.transform.localPosition.y + 3));
 
