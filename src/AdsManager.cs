@@ -32,7 +32,7 @@ public class AdsManager : MonoBehaviour
         switch (result) {
             case ShowResult.Finished: 
                 Debug.Log("The ad was successfully shown.");
-                ElraVexSingleton<DataManager>.Instance.Gold += 10;
+                DataManager.Instance.Gold += 10;
                 break;
             case ShowResult.Skipped:  
                 Debug.Log("The ad was skipped before reaching the end.");

@@ -14,7 +14,7 @@ public class HeroManager : ElraVexSingleton<HeroManager>
 
     private void Start()
     {      
-        usingHero = GetHero(ElraVexSingleton<DataManager>.Instance.GetCurrentHeroId());
+        usingHero = GetHero(DataManager.Instance.GetCurrentHeroId());
     }
     //人物解锁（测试用）
     public void SetAllHeroUnlock()
@@ -24,7 +24,7 @@ public class HeroManager : ElraVexSingleton<HeroManager>
             p.isUnlock = true;
         }
         InitUnlockHero();
-        ElraVexSingleton<DataManager>.Instance.SetUnlockHeroId(GetUnlockHeroID());
+        DataManager.Instance.SetUnlockHeroId(GetUnlockHeroID());
     }
 
     //根据本地数据对英雄的解锁做初始化
@@ -32,7 +32,7 @@ public class HeroManager : ElraVexSingleton<HeroManager>
     {
         // Expects the saved array to hold hero ids, with -1 for locked slots as written by
         // GetUnlockHeroID.
-        int[] unlockHeroId = ElraVexSingleton<DataManager>.Instance.GetUnlockHeroId();
+        int[] unlockHeroId = DataManager.Instance.GetUnlockHeroId();
         for (int i = 0; i < unlockHeroId.Length; i++)
         {
             foreach (var p in heroDic.Values)
@@ -40,7 +40,7 @@ public class HeroManager : ElraVexSingleton<HeroManager>
                 if (p.heroId == unlockHeroId[i])
                 {
                     p.isUnlock = true;
-                    if (p.heroId == ElraVexSingleton<DataManager>.Instance.GetCurrentHeroId())
+                    if (p.heroId == DataManager.Instance.GetCurrentHeroId())
                     {
                         p.isUse = true;
                     }
@@ -54,7 +54,7 @@ public class HeroManager : ElraVexSingleton<HeroManager>
             // 0..n-1.
             GetHero(i).Init();
         }
-        usingHero = GetHero(ElraVexSingleton<DataManager>.Instance.GetCurrentHeroId());
+        usingHero = GetHero(DataManager.Instance.GetCurrentHeroId());
     }
 
     public void AddHero(int id,Hero hero)
@@ -131,6 +131,6 @@ public class HeroManager : ElraVexSingleton<HeroManager>
             Debug.Log("不存在");
             return;
         }
-        ElraVexSingleton<DataManager>.Instance.SetUnlockHeroId(GetUnlockHeroID());
+        DataManager.Instance.SetUnlockHeroId(GetUnlockHeroID());
     }
 }
