@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using System.Runtime.CompilerServices;
 
 
 public enum SoundType
@@ -93,11 +92,11 @@ public class AudioManager : MonoBehaviour, IMsgReceiver, IMsgSender
     }
     void OnGameStart(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[0], (string)paramsList[1]);
+        PlaySound((SoundType)paramsList[0], (string)paramsList[1]);
     }
     void OnPressButton(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[0], (string)paramsList[1]);
+        PlaySound((SoundType)paramsList[0], (string)paramsList[1]);
     }
     /// <summary>
     /// Jump messages carry an extra leading argument, so the sound type and clip name are read from
@@ -105,23 +104,23 @@ public class AudioManager : MonoBehaviour, IMsgReceiver, IMsgSender
     /// </summary>
     void OnSmallJumpStart(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[1], (string)paramsList[2]);
+        PlaySound((SoundType)paramsList[1], (string)paramsList[2]);
     }
     void OnBigJumpStart(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[1], (string)paramsList[2]);
+        PlaySound((SoundType)paramsList[1], (string)paramsList[2]);
     }
     void OnEndGame(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[0], (string)paramsList[1]);
+        PlaySound((SoundType)paramsList[0], (string)paramsList[1]);
     }
     void OnBack(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[0], (string)paramsList[1]);
+        PlaySound((SoundType)paramsList[0], (string)paramsList[1]);
     }
     void OnRestartGame(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[0], (string)paramsList[1]);
+        PlaySound((SoundType)paramsList[0], (string)paramsList[1]);
     }
     void OnResurgence(params object[] paramsList)
     {
@@ -131,11 +130,11 @@ public class AudioManager : MonoBehaviour, IMsgReceiver, IMsgSender
         {
             return;
         }
-        PlaySound((SoundType)(int)paramsList[0], (string)paramsList[1]);
+        PlaySound((SoundType)paramsList[0], (string)paramsList[1]);
     }
     void OnAddGold(params object[] paramsList)
     {
-        PlaySound((SoundType)(int)paramsList[0], (string)paramsList[1]);
+        PlaySound((SoundType)paramsList[0], (string)paramsList[1]);
     }
     /// <summary>
     /// bg音乐开关按钮回调
