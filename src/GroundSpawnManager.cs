@@ -75,8 +75,7 @@ public class GroundSpawnManager : MonoBehaviour,IMsgReceiver {
         for (int i = 0; i < num; i++)
         {
             //随机从预制件中取一个
-            var randomNum = groundPrefabs.Length;
-            var prefabIndex = Random.Range(0, randomNum);
+            var prefabIndex = Random.Range(0, groundPrefabs.Length);
 
             //随机确定间距
             float distance = RandomGroundDistance();

@@ -38,10 +38,8 @@ public class RankManager : ElraVexSingleton<RankManager>, IMsgReceiver
             rankInfo.level = (int)data[i]["level"];
             rankInfo.star = (int)data[i]["star"];
             // Going through text lets integer and fractional JSON numbers both become doubles.
-            string temp = data[i]["min"].ToString();
-            rankInfo.min = System.Convert.ToDouble(temp);
-            string temp1 = data[i]["max"].ToString();
-            rankInfo.max = System.Convert.ToDouble(temp1);
+            rankInfo.min = System.Convert.ToDouble(data[i]["min"].ToString());
+            rankInfo.max = System.Convert.ToDouble(data[i]["max"].ToString());
             rankInfoList.Add(rankInfo);
         }
     }
