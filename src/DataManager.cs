@@ -49,14 +49,14 @@ public class DataManager : ElraVexSingleton<DataManager>,IMsgReceiver,IMsgSender
         // A first launch with no stored value starts with 500000 gold.
         gameInfo.gold = PlayerPrefs.GetInt("gold",500000);
         gameInfo.currentHeroId = PlayerPrefs.GetInt("currentHeroId",0);
-        gameInfo.UnlockedHeroId = PlayerPreX.GetIntArray("unlockHeroId");
+        gameInfo.UnlockedHeroId = PlayerPrefsX.GetIntArray("unlockHeroId");
     }
     public void SaveData()
     {
         PlayerPrefs.SetInt("maxScoreRecord", gameInfo.maxScoreRecord);
         PlayerPrefs.SetInt("gold", gameInfo.gold);
         PlayerPrefs.SetInt("currentHeroId", gameInfo.currentHeroId);
-        PlayerPreX.SetIntArray("unlockHeroId", gameInfo.UnlockedHeroId);
+        PlayerPrefsX.SetIntArray("unlockHeroId", gameInfo.UnlockedHeroId);
     }
     public void SendGoldData()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// PlayerPrefs的扩展：保存int数组
 /// </summary>
-public class PlayerPreX
+public class PlayerPrefsX
 {
     /// <summary>
     /// 没有保存过的key返回空数组
