@@ -28,7 +28,7 @@ public class CameraMove: MonoBehaviour, IMsgReceiver, IMsgSender
     /// <param name="paramsList"></param>
     private void OnGameStart(params object[] paramsList)
     {
-        Player = GameObject.FindGameObjectWithTag("Player");
+        Player = GameObject.FindGameObjectWithTag(TagName.Player);
     }
 
     /// <summary>

@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour,IMsgReceiver,IMsgSender{
         QMsgDispatcher.RegisterGlobalMsg(this, MessageName.AddButtonEvent, ButtonEventRegister);
         camera = GameObject.FindGameObjectWithTag(TagName.MainCamera);
 
-        backGround = GameObject.FindGameObjectWithTag("Background");
+        backGround = GameObject.FindGameObjectWithTag(TagName.BackGround);
 
 
     }

@@ -208,8 +208,7 @@ public class HeroJump : MonoBehaviour
     /// <param name="other"></param>
     public void OnCollisionEnter(Collision other)
     {    
-        // The string must match TagName.GroundTag.
-        if (other.collider.gameObject.tag=="Ground")
+        if (other.collider.gameObject.tag==TagName.GroundTag)
         {
             isOnGround = true;
         }
