@@ -114,7 +114,7 @@ namespace UnityEngine
         static void Call(string method)
         {
             foreach (var behaviour in Running())
-                if (behaviour.started && behaviour.gameObject.activeInHierarchy) Invoke(behaviour, method);
+                if (behaviour.started) Invoke(behaviour, method);
         }
 
         /// <summary>Calls a message method by name, private ones too, as Unity does.</summary>
