@@ -83,7 +83,7 @@ public class Game
         text.Append("\nplatforms:");
         foreach (var ground in GameObject.Find("GroundSpawnManager").GetComponent<GroundSpawnManager>().spawnGroundList.Where(g => g.activeSelf))
             text.Append(F(" {0:0.##}", ground.transform.position.x)).Append(ground.GetComponent<Animator>().state is string state ? "(" + state + ")" : "");
-        var background = GameObject.FindGameObjectWithTag("Background").GetComponent<ScrollingBackground>();
+        var background = GameObject.FindGameObjectWithTag(TagName.BackGround).GetComponent<ScrollingBackground>();
         var bg = background.bgList.First(b => b.activeSelf);
         text.Append(F("\nbackground: {0} offset {1:F2}, mid {2:F2}, grass", bg.name, bg.GetComponent<Renderer>().material.mainTextureOffset.x, GameObject.Find("MidBG").transform.localPosition.x));
         foreach (Transform grass in GameObject.Find("Grass").transform) text.Append(F(" {0:0.##}", grass.position.x));
